@@ -91,6 +91,8 @@ namespace DataStats
         {
             StatsDB res = new StatsDB();
             res.Comments = "This is test data";
+            for (int i = 1; i <= count; i++)
+                res.Info.Add(new Stat("Player " + i, (5 * i).ToString()) { Date = res.Date, Type = "10 Sec" });
 
             return res;
         }
