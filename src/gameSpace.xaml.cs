@@ -259,6 +259,10 @@ namespace ReflexX
         private void changeColors1(Object sender)
         {
             Button thisBut = sender as Button;
+            if (!thisBut.IsEnabled)
+            {
+                return;
+            }
 
             Style coloredRed = this.Resources["coloredRed"] as Style;
             Style coloredWhite = this.Resources["coloredWhite"] as Style;

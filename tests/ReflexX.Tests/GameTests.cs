@@ -29,6 +29,11 @@ namespace ReflexX.Tests
         {
             App app = StartRound(false);
             ResourceDictionary styles = app.Page().Resources;
+            // Taps in the 2 s to get ready count for nothing
+            app.Tap("bTopLeft");
+            app.Tap("bTopRight");
+            Assert.Same(styles["coloredRed"], app.Find<Button>("bTopLeft").Style);
+            Assert.Null(app.Find<Button>("bTopRight").Content);
             Run(2.2);
             app.Tap("bTopLeft");
             Assert.Same(styles["unColoredRed"], app.Find<Button>("bTopLeft").Style);
