@@ -42,28 +42,24 @@ namespace ReflexX
 
         private void OnTouchFrameReported(object sender, TouchFrameEventArgs args)
         {
-            TouchPoint primaryPoint = args.GetPrimaryTouchPoint(null);
             // behavior for all TouchPoint objects currently in contact with display 
             TouchPointCollection touchPoints = args.GetTouchPoints(LayoutRoot);
             foreach (TouchPoint touchPoint in touchPoints)
             {
 
                 Point pos = touchPoint.Position;
-                double x = touchPoint.Position.X;
-                double y = touchPoint.Position.Y;
-                int id = (int)(touchPoint.TouchDevice.Id);
 
-                if (((touchPoint.Action != TouchAction.Move))
+                if ((touchPoint.Action != TouchAction.Move)
                   &&
                   (touchPoint.Action != TouchAction.Up))
                 {
 
                     Rect touchRegion =
                         new Rect(
-                                 pos.X - (0),
-                                 touchPoint.Position.Y - (0),
-                                 touchPoint.Size.Width + (0),
-                                 touchPoint.Size.Height + (0)
+                                 pos.X,
+                                 pos.Y,
+                                 touchPoint.Size.Width,
+                                 touchPoint.Size.Height
                                 );
 
                     foreach (UIElement elem in VisualTreeHelper.FindElementsInHostCoordinates(touchRegion, LayoutRoot))

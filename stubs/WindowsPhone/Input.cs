@@ -10,18 +10,11 @@ namespace System.Windows.Input
 
     public enum TouchAction { Down, Move, Up }
 
-    public class TouchDevice
-    {
-        public int Id { get; internal set; }
-    }
-
     public class TouchPoint
     {
-        public TouchPoint() { TouchDevice = new TouchDevice(); }
         public Point Position { get; internal set; }
         public Size Size { get; internal set; }
         public TouchAction Action { get; internal set; }
-        public TouchDevice TouchDevice { get; private set; }
     }
 
     public class TouchPointCollection : List<TouchPoint> { }
