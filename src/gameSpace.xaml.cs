@@ -67,19 +67,19 @@ namespace ReflexX
                    
                         if (elem == bTopLeft)
                         {
-                            changeColors1(bTopLeft);
+                            changeColors(bTopLeft);
                         }
                         else if (elem == bTopRight)
                         {
-                            changeColors1(bTopRight);
+                            changeColors(bTopRight);
                         }
                         else if (elem == bBottomLeft)
                         {
-                            changeColors1(bBottomLeft);
+                            changeColors(bBottomLeft);
                         }
                         else if (elem == bBottomRight)
                         {
-                            changeColors1(bBottomRight);
+                            changeColors(bBottomRight);
                         }
 
 
@@ -194,7 +194,7 @@ namespace ReflexX
             double remSec = ts2.TotalMilliseconds / 1000;
 
             tMain.Text = "Time Remaining: " + String.Format("{0:F2}", remSec);
-            double gameDesiredPercent = remSec / (gameTime*1.0);
+            double gameDesiredPercent = remSec / gameTime;
 
             double recNewWidth = gameDesiredPercent * recMaxWidth;
             if (recNewWidth > 0)
@@ -252,7 +252,7 @@ namespace ReflexX
             
         }
 
-        private void changeColors1(Object sender)
+        private void changeColors(Object sender)
         {
             Button thisBut = sender as Button;
             if (!thisBut.IsEnabled)
@@ -269,22 +269,22 @@ namespace ReflexX
 
             Style curStyle = thisBut.Style;
 
-            String thisName = thisBut.Name.ToString();
+            String thisName = thisBut.Name;
 
             if (curStyle == coloredRed)
             {
-                thisBut.Style = this.Resources["unColoredRed"] as Style;
+                thisBut.Style = unColoredRed;
                 changeOther(thisName, true);
                 
             }
             else if (curStyle == coloredWhite)
             {
-                thisBut.Style = this.Resources["unColoredWhite"] as Style;
+                thisBut.Style = unColoredWhite;
                 changeOther(thisName, true);
             }
             else if (curStyle == coloredBlue)
             {
-                thisBut.Style = this.Resources["unColoredBlue"] as Style;
+                thisBut.Style = unColoredBlue;
                 changeOther(thisName, true);
             }
             else
@@ -295,12 +295,12 @@ namespace ReflexX
         }
 
 
-        private void changeOther(String otherName, Boolean makeColored)
+        private void changeOther(String thisName, Boolean makeColored)
         {
             int actualIndex = 0;
             for (int i = 0; i < buttons.Length; i++)
             {
-                if (buttons[i].Name.Equals(otherName))
+                if (buttons[i].Name.Equals(thisName))
                 {
                     actualIndex = i;
                 }
