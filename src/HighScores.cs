@@ -81,9 +81,7 @@ namespace DataStats
         public static StatsDB DeSerialize(TextReader stream)
         {
             XmlSerializer ser = new XmlSerializer(typeof(StatsDB));
-            StatsDB db = ser.Deserialize(stream) as StatsDB;
-
-            return db;
+            return ser.Deserialize(stream) as StatsDB;
         }
 
         // A sample data base for testing
@@ -113,8 +111,7 @@ namespace DataStats
             {
                 using (var stream = GetStream(false))
                 {
-                    StatsDB db = DeSerialize(new StreamReader(stream));
-                    return db;
+                    return DeSerialize(new StreamReader(stream));
                 }
             }
             catch

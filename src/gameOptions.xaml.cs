@@ -32,7 +32,7 @@ namespace ReflexX
                 if (   r.Content.Equals("Custom: ")   
                     && r.IsChecked == true)
                 {
-                    double drawTime = Convert.ToDouble(sTime.Value);
+                    double drawTime = sTime.Value;
                     int iTime = Convert.ToInt32(Math.Round(drawTime));
                     iTime -= (iTime % 5);
                     iTime = iTime < 10 ? 10 : iTime;
@@ -63,7 +63,7 @@ namespace ReflexX
                 return;
 
             rC.IsChecked = true;
-            double drawTime = Convert.ToDouble(e.NewValue);
+            double drawTime = e.NewValue;
             int iTime = Convert.ToInt32(Math.Round(drawTime));
             iTime -= (iTime % 5);
             iTime = iTime < 10 ? 10 : iTime;
@@ -88,7 +88,6 @@ namespace ReflexX
             
             App.gameLength = Convert.ToInt32(r.Content.ToString().Substring(0, 2));
             tTime.Text = App.gameLength.ToString() + " Sec";
-            return;
             
         }
 
