@@ -83,7 +83,7 @@ namespace System.Windows.Controls
                 double old = this.value;
                 this.value = Math.Max(Minimum, Math.Min(Maximum, value));
                 if (this.value != old && ValueChanged != null)
-                    ValueChanged(this, new RoutedPropertyChangedEventArgs<double>(old, this.value));
+                    ValueChanged(this, new RoutedPropertyChangedEventArgs<double>(this.value));
             }
         }
     }

@@ -38,8 +38,7 @@ namespace System.Windows
 
     public class RoutedPropertyChangedEventArgs<T> : RoutedEventArgs
     {
-        public RoutedPropertyChangedEventArgs(T oldValue, T newValue) { OldValue = oldValue; NewValue = newValue; }
-        public T OldValue { get; private set; }
+        public RoutedPropertyChangedEventArgs(T newValue) { NewValue = newValue; }
         public T NewValue { get; private set; }
     }
 
