@@ -27,15 +27,10 @@ namespace System.Windows.Input
 
         internal TouchFrameEventArgs(Point at, TouchAction action) { this.at = at; this.action = action; }
 
-        public TouchPoint GetPrimaryTouchPoint(UIElement relativeTo)
-        {
-            Rect origin = relativeTo == null ? new Rect() : relativeTo.Bounds;
-            return new TouchPoint { Position = new Point(at.X - origin.X, at.Y - origin.Y), Action = action };
-        }
-
         public TouchPointCollection GetTouchPoints(UIElement relativeTo)
         {
-            return new TouchPointCollection { GetPrimaryTouchPoint(relativeTo) };
+            Rect origin = relativeTo == null ? new Rect() : relativeTo.Bounds;
+            return new TouchPointCollection { new TouchPoint { Position = new Point(at.X - origin.X, at.Y - origin.Y), Action = action } };
         }
     }
 
